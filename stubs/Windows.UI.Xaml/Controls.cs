@@ -200,6 +200,23 @@ namespace Windows.UI.Xaml.Controls
 
         internal IList<object> Items => (ItemsSource as IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
 
+        /// <summary>Selects item index, telling SelectionChanged when it is another item; false when there is none.</summary>
+        internal bool Select(int index)
+        {
+            var items = Items;
+            if (index < 0 || index >= items.Count)
+            {
+                return false;
+            }
+            if (index != SelectedIndex)
+            {
+                SelectedIndex = index;
+                SelectedItem = items[index];
+                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+            }
+            return true;
+        }
+
         internal FrameworkElement BuildItem(object item)
         {
             var root = (FrameworkElement)ItemTemplate.LoadContent();

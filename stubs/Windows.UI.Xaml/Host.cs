@@ -21,9 +21,11 @@ namespace Windows.UI.Xaml
             {
                 return;
             }
+            var rest = words.Length > 1 ? words[1] : "";
             var error = words[0] switch
             {
                 "show" => Show(),
+                "select" => Select(rest),
                 _ => "unknown command",
             };
             if (error != null)
@@ -37,6 +39,44 @@ namespace Windows.UI.Xaml
             if (Window.Current.Content != null)
             {
                 Draw(Window.Current.Content, 0);
+            }
+            return null;
+        }
+
+        /// <summary>The window's elements, each with whether it is shown (no collapsed element above it).</summary>
+        private static IEnumerable<(UIElement Element, bool Shown)> Walk(UIElement element, bool shown = true)
+        {
+            shown &= element.Visibility == Visibility.Visible;
+            yield return (element, shown);
+            foreach (var child in element.VisualChildren)
+            {
+                foreach (var inner in Walk(child, shown))
+                {
+                    yield return inner;
+                }
+            }
+        }
+
+        private static IEnumerable<T> Shown<T>() where T : UIElement
+        {
+            var all = Window.Current.Content == null ? Enumerable.Empty<(UIElement Element, bool Shown)>() : Walk(Window.Current.Content);
+            return all.Where(pair => pair.Shown).Select(pair => pair.Element).OfType<T>();
+        }
+
+        private static HubSection Section(string header) => Shown<HubSection>().FirstOrDefault(section => Equals(section.Header, header));
+
+        private static string Select(string arguments)
+        {
+            var space = arguments.LastIndexOf(' ');
+            var section = space < 0 ? null : Section(arguments.Substring(0, space));
+            if (section == null)
+            {
+                return "no such hub section";
+            }
+            var list = Walk(section).Select(pair => pair.Element).OfType<ListView>().FirstOrDefault();
+            if (list == null || !int.TryParse(arguments.Substring(space + 1), out var index) || !list.Select(index))
+            {
+                return "no such item in that section";
             }
             return null;
         }

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
 using Xunit;
 
 namespace Mp3HubPlayer.Tests
@@ -12,15 +14,19 @@ namespace Mp3HubPlayer.Tests
     /// </summary>
     public class HubPageTests
     {
-        /// <summary>Everything the window printed, each line without its indentation.</summary>
-        private static string Run(params string[] input)
+        private readonly StringWriter output = new StringWriter();
+
+        /// <summary>Starts the program with that input; returns what the window printed.</summary>
+        private string Run(params string[] input)
         {
-            var window = new StringWriter();
-            Console.SetOut(window);
+            Console.SetOut(output);
             Console.SetIn(new StringReader(string.Join("\n", input)));
             typeof(HubPage).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
-            return string.Join("\n", window.ToString().Split('\n').Select(line => line.Trim()));
+            return Printed();
         }
+
+        /// <summary>All that the window printed so far, each line without its indentation.</summary>
+        private string Printed() => string.Join("\n", output.ToString().Split('\n').Select(line => line.Trim()));
 
         /// <summary>The last drawing of the window.</summary>
         private static string Last(string window) => window.Substring(window.LastIndexOf("Frame\n"));
@@ -44,6 +50,40 @@ namespace Mp3HubPlayer.Tests
             Assert.Equal(109, Regex.Matches(window, "^Item ", RegexOptions.Multiline).Count);
             Assert.EndsWith("Button HomeButton \"Home\"\nButton LibraryButton \"Library\"\nButton PlaylistsButton \"Playlists\"\nButton SettingsButton \"Settings\"\n", window);
             Assert.DoesNotContain("backButton", window);
+        }
+
+        [Fact]
+        public void PickingATrackShowsItAndLoadsItsStream()
+        {
+            var window = Last(Run("select All Tracks 0", "select New Tracks 2", "show"));
+
+            Assert.Contains("MediaElement mediaPlayer Opening at 0s https://audio.example/wakeup.mp3", window);
+            Assert.Contains("Image albumCover https://i.scdn.co/image/ab67616d0000b273a3a0d9665cc88b29b1d69f8f", window);
+            Assert.Contains("TextBlock nowPlayingTitle \"WAKEUP (REMIX)\"\nTextBlock nowPlayingArtist \"MOONDEITY, EPROVES REMIX\"", window);
+            Assert.Contains("TextBlock currentTimeText \"0:00\"\nSlider playbackSlider 0 of 0 to 100\nTextBlock totalTimeText \"0:00\"", window);
+            Assert.Equal(new[] { "Item 0 (selected)", "Item 2 (selected)" }, Regex.Matches(window, "^Item .*selected.*$", RegexOptions.Multiline).Select(match => match.Value));
+
+            // A track with no cover clears the one before.
+            Host.Execute("select All Tracks 99");
+            Host.Execute("show");
+            Assert.Contains("Image albumCover (no image)", Last(Printed()));
+        }
+
+        [Fact]
+        public void AnAudioPathThatIsNoUriShowsAPlaybackErrorAndThePageGoesOn()
+        {
+            Run();
+            var page = (HubPage)((Frame)Window.Current.Content).Content;
+            page.AllTracks.Add(new TrackItem { Title = "Broken", AudioPath = "tracks/broken.mp3" });
+
+            Host.Execute("select All Tracks 100");
+            Host.Execute("select New Tracks 0");
+            Host.Execute("show");
+
+            var window = Printed();
+            Assert.Contains("MessageDialog: Playback error: Invalid URI: The format of the URI could not be determined.", window);
+            Assert.Contains("MediaElement mediaPlayer Opening at 0s https://audio.example/retaliation.mp3", window);
+            Assert.Contains("TextBlock nowPlayingTitle \"RETALIATION\"", window);
         }
     }
 }
