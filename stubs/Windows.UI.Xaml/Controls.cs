@@ -263,41 +263,99 @@ namespace Windows.UI.Xaml.Controls
         }
     }
 
-    /// <summary>Stands in for the media pipeline and the speakers: it keeps a source, a state and a position.</summary>
-    public class MediaElement : FrameworkElement
+    /// <summary>
+    /// Stands in for the media pipeline and the speakers: it keeps a source, a state and a
+    /// position, which the host's clock moves while it plays. Nothing is downloaded or heard.
+    /// </summary>
+    public class MediaElement : FrameworkElement, IClocked
     {
         private Uri source;
+        private TimeSpan position;
+
+        public MediaElement()
+        {
+            Host.Clocked.Add(this);
+        }
 
         public MediaElementState CurrentState { get; private set; }
         public Duration NaturalDuration { get; private set; }
-        public TimeSpan Position { get; set; }
         public bool CanPause => true;
 
+        /// <summary>Setting it starts opening the source; the host's "open" finishes it.</summary>
         public Uri Source
         {
             get => source;
             set
             {
                 source = value;
-                Position = TimeSpan.Zero;
+                position = TimeSpan.Zero;
                 NaturalDuration = default;
                 CurrentState = MediaElementState.Opening;
             }
         }
 
+        /// <summary>Setting it seeks, to no further than the length.</summary>
+        public TimeSpan Position
+        {
+            get => position;
+            set => position = NaturalDuration.HasTimeSpan && value > NaturalDuration.TimeSpan ? NaturalDuration.TimeSpan : value;
+        }
+
         public event RoutedEventHandler MediaOpened;
         public event RoutedEventHandler MediaEnded;
 
+        private bool IsOpen => CurrentState != MediaElementState.Closed && CurrentState != MediaElementState.Opening;
+
         public void Play()
         {
+            if (IsOpen)
+            {
+                CurrentState = MediaElementState.Playing;
+            }
         }
 
         public void Pause()
         {
+            if (CurrentState == MediaElementState.Playing)
+            {
+                CurrentState = MediaElementState.Paused;
+            }
         }
 
         public void Stop()
         {
+            if (IsOpen)
+            {
+                CurrentState = MediaElementState.Stopped;
+                position = TimeSpan.Zero;
+            }
+        }
+
+        /// <summary>The source finishes opening, with that length, or none for a live or unknown one.</summary>
+        internal void Open(TimeSpan? length)
+        {
+            NaturalDuration = length.HasValue ? new Duration(length.Value) : default;
+            CurrentState = MediaElementState.Stopped;
+            MediaOpened?.Invoke(this, new RoutedEventArgs());
+        }
+
+        TimeSpan? IClocked.Due => CurrentState == MediaElementState.Playing && NaturalDuration.HasTimeSpan && NaturalDuration.TimeSpan > TimeSpan.Zero
+            ? NaturalDuration.TimeSpan - position
+            : (TimeSpan?)null;
+
+        void IClocked.Advance(TimeSpan span)
+        {
+            if (CurrentState == MediaElementState.Playing)
+            {
+                Position += span;
+            }
+        }
+
+        /// <summary>At the length it stops, and tells MediaEnded.</summary>
+        void IClocked.Fire()
+        {
+            Stop();
+            MediaEnded?.Invoke(this, new RoutedEventArgs());
         }
     }
 }

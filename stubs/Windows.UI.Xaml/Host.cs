@@ -11,8 +11,22 @@ using Windows.UI.Xaml.Media.Imaging;
 
 namespace Windows.UI.Xaml
 {
+    /// <summary>Something that the clock moves: a timer, or media while it plays.</summary>
+    internal interface IClocked
+    {
+        /// <summary>The time until its next event, or null when none is due.</summary>
+        TimeSpan? Due { get; }
+
+        void Advance(TimeSpan span);
+
+        void Fire();
+    }
+
     public static class Host
     {
+        /// <summary>What the clock moves; time passes only on "wait".</summary>
+        internal static readonly List<IClocked> Clocked = new List<IClocked>();
+
         /// <summary>Carries out one input line; one that can't be carried out prints why.</summary>
         public static void Execute(string line)
         {
@@ -25,7 +39,10 @@ namespace Windows.UI.Xaml
             var error = words[0] switch
             {
                 "show" => Show(),
+                "click" => Click(rest),
                 "select" => Select(rest),
+                "open" => Open(rest),
+                "wait" => Wait(rest),
                 _ => "unknown command",
             };
             if (error != null)
@@ -63,6 +80,22 @@ namespace Windows.UI.Xaml
             return all.Where(pair => pair.Shown).Select(pair => pair.Element).OfType<T>();
         }
 
+        private static string Click(string name)
+        {
+            var (button, shown) = Walk(Window.Current.Content)
+                .FirstOrDefault(pair => pair.Element is Button found && (found.Name == name || Equals(found.Content, name)));
+            if (button == null)
+            {
+                return "no such button";
+            }
+            if (!shown)
+            {
+                return "the button is collapsed";
+            }
+            ((Button)button).OnClick();
+            return null;
+        }
+
         private static HubSection Section(string header) => Shown<HubSection>().FirstOrDefault(section => Equals(section.Header, header));
 
         private static string Select(string arguments)
@@ -79,6 +112,58 @@ namespace Windows.UI.Xaml
                 return "no such item in that section";
             }
             return null;
+        }
+
+        private static string Open(string seconds)
+        {
+            var media = Shown<MediaElement>().FirstOrDefault(found => found.CurrentState == MediaElementState.Opening);
+            if (media == null)
+            {
+                return "no media source is opening";
+            }
+            if (seconds.Length == 0)
+            {
+                media.Open(null);
+            }
+            else if (TryNumber(seconds, out var length) && length >= 0)
+            {
+                media.Open(TimeSpan.FromSeconds(length));
+            }
+            else
+            {
+                return "not a length in seconds";
+            }
+            return null;
+        }
+
+        /// <summary>Lets that much time pass; what falls due meanwhile happens in time order.</summary>
+        private static string Wait(string seconds)
+        {
+            if (!TryNumber(seconds, out var span) || span < 0)
+            {
+                return "not a number of seconds";
+            }
+            var left = TimeSpan.FromSeconds(span);
+            while (true)
+            {
+                var next = Clocked.Where(clocked => clocked.Due <= left).OrderBy(clocked => clocked.Due).FirstOrDefault();
+                var step = next?.Due ?? left;
+                foreach (var clocked in Clocked)
+                {
+                    clocked.Advance(step);
+                }
+                left -= step;
+                if (next == null)
+                {
+                    return null;
+                }
+                next.Fire();
+            }
+        }
+
+        private static bool TryNumber(string text, out double number)
+        {
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
         }
 
         private static void Draw(UIElement element, int depth)

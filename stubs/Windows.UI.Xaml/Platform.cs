@@ -287,6 +287,7 @@ namespace Windows.UI.Xaml
         public static void Start(ApplicationInitializationCallback callback)
         {
             Window.Current = new Window();
+            Host.Clocked.Clear();
             callback(new ApplicationInitializationCallbackParams());
             Current.OnLaunched(new LaunchActivatedEventArgs());
             Host.Execute("show");
@@ -298,8 +299,16 @@ namespace Windows.UI.Xaml
         }
     }
 
-    public class DispatcherTimer
+    /// <summary>Ticks every Interval of the host's clock while it is enabled.</summary>
+    public class DispatcherTimer : IClocked
     {
+        private TimeSpan untilTick;
+
+        public DispatcherTimer()
+        {
+            Host.Clocked.Add(this);
+        }
+
         public TimeSpan Interval { get; set; }
         public bool IsEnabled { get; private set; }
 
@@ -308,11 +317,25 @@ namespace Windows.UI.Xaml
         public void Start()
         {
             IsEnabled = true;
+            untilTick = Interval;
         }
 
         public void Stop()
         {
             IsEnabled = false;
+        }
+
+        TimeSpan? IClocked.Due => IsEnabled ? untilTick : (TimeSpan?)null;
+
+        void IClocked.Advance(TimeSpan span)
+        {
+            untilTick -= span;
+        }
+
+        void IClocked.Fire()
+        {
+            untilTick = Interval;
+            Tick?.Invoke(this, null);
         }
     }
 }
