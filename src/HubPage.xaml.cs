@@ -312,6 +312,8 @@ namespace Mp3HubPlayer
             if (mediaPlayer != null)
             {
                 mediaPlayer.Play();
+                // A Pause before the drag stopped the timer, so it is started again here.
+                playbackTimer.Start();
                 // The timer will update the slider automatically through PlaybackTimer_Tick
             }
     }
