@@ -240,6 +240,8 @@ namespace Windows.UI.Xaml.Controls
 
         public event HubSectionHeaderClickEventHandler SectionHeaderClick;
 
+        internal void ClickHeader() => SectionHeaderClick?.Invoke(this, new HubSectionHeaderClickEventArgs());
+
         internal override IEnumerable<UIElement> VisualChildren => (Header is UIElement header ? new[] { header } : Array.Empty<UIElement>()).Concat(Sections);
     }
 

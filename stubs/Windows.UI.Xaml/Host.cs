@@ -41,6 +41,8 @@ namespace Windows.UI.Xaml
                 "show" => Show(),
                 "click" => Click(rest),
                 "select" => Select(rest),
+                "header" => Header(rest),
+                "drag" => Drag(rest),
                 "open" => Open(rest),
                 "wait" => Wait(rest),
                 _ => "unknown command",
@@ -111,6 +113,31 @@ namespace Windows.UI.Xaml
             {
                 return "no such item in that section";
             }
+            return null;
+        }
+
+        private static string Header(string header)
+        {
+            var section = Section(header);
+            if (section == null || !section.IsHeaderInteractive)
+            {
+                return "no such interactive hub section";
+            }
+            ((Hub)section.Parent).ClickHeader();
+            return null;
+        }
+
+        /// <summary>Presses the slider, moves it to that value and releases it.</summary>
+        private static string Drag(string seconds)
+        {
+            var slider = Shown<Slider>().FirstOrDefault();
+            if (slider == null || !TryNumber(seconds, out var value))
+            {
+                return slider == null ? "no slider" : "not a number";
+            }
+            slider.RaisePointer(true);
+            slider.Value = value;
+            slider.RaisePointer(false);
             return null;
         }
 

@@ -139,5 +139,36 @@ namespace Mp3HubPlayer.Tests
             Assert.Contains(Times("0:00", "0 of 0 to 200", "3:20"), stopped);
             Assert.Contains(Times("0:02", "1.8 of 0 to 200", "3:20"), Show("click Play", "wait 2"));
         }
+
+        [Fact]
+        public void DraggingTheSliderSeeksAndPlaysOnRelease()
+        {
+            // Before the track has opened the slider is no time yet: it moves, and nothing seeks.
+            var unopened = Last(Run("select All Tracks 0", "drag 30", "show"));
+            Assert.Contains("MediaElement mediaPlayer Opening at 0s", unopened);
+            Assert.Contains(Times("0:00", "30 of 0 to 100", "0:00"), unopened);
+
+            Run("select All Tracks 0", "open 200", "wait 10", "click Pause");
+            var dragged = Show("drag 95.4");
+            Assert.Contains("MediaElement mediaPlayer Playing at 95.4s of 200s", dragged);
+            Assert.Contains(Times("1:35", "95.4 of 0 to 200", "3:20"), dragged);
+            Assert.Contains(Times("1:40", "100.2 of 0 to 200", "3:20"), Show("wait 5"));
+        }
+
+        [Fact]
+        public void LoopPlaysATrackAgainAtItsEndAndOffLeavesItAtTheStart()
+        {
+            Run("click Loop", "select All Tracks 3", "open 3");
+
+            var looped = Show("wait 4");
+            Assert.Contains("Button loopButton \"Loop\" tooltip \"Loop: On\" background Green", looped);
+            Assert.Contains("MediaElement mediaPlayer Playing at 1s of 3s", looped);
+            Assert.Contains(Times("0:01", "0.8 of 0 to 3", "0:03"), looped);
+
+            var ended = Show("click Loop", "wait 3");
+            Assert.Contains("Button loopButton \"Loop\" tooltip \"Loop: Off\" background Transparent", ended);
+            Assert.Contains("MediaElement mediaPlayer Stopped at 0s of 3s", ended);
+            Assert.Contains(Times("0:00", "0 of 0 to 3", "0:03"), ended);
+        }
     }
 }
