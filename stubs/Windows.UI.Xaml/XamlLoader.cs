@@ -146,10 +146,6 @@ namespace Windows.UI.Xaml.Markup
             {
                 return bool.Parse(text);
             }
-            if (type.IsEnum)
-            {
-                return Enum.Parse(type, text);
-            }
             if (type == typeof(Brush))
             {
                 return new SolidColorBrush((Color)typeof(Colors).GetProperty(text).GetValue(null));
